@@ -67,8 +67,6 @@ public class World : MonoBehaviour
             Lose();
         if (lives > 0)
             timer += Time.deltaTime;
-        // num keeps the last digit pressed and is never reset, so a later question can be scored
-        // on an earlier key.
         if (Input.anyKey && question)
         {
             GetNumber();
@@ -118,6 +116,7 @@ public class World : MonoBehaviour
                 }
                 UpdateText(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(left, " ÷ "), right), " =  "));
             }
+            num = 0;
             question = true;
         }
         // Scoring runs once per index because currentIndex advances straight after, while the
