@@ -102,7 +102,7 @@ public class JobTests
     {
         var world = Quiz();
         var kinds = "";
-        while (world.currentIndex < 7)
+        while (world.currentIndex < 7 && Player.level == 1)
         {
             var posed = world.question;
             Run(1, world.answer.ToString());
