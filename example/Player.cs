@@ -37,8 +37,8 @@ public static class Player
         sfxCorrect = new AudioClip { name = "correct" },
         sfxFail = new AudioClip { name = "fail" },
         audio = new AudioSource(),
-        // Questions 0-1 add, 2-5 subtract, 6 divides; the movie ends long before the last entry.
-        timeStamps = new float[] { 6, 12, 18, 24, 30, 36, 42, 99 },
+        // Questions 0-1 add, 2-5 subtract, 6 divides; the movie runs on after the last.
+        timeStamps = new float[] { 6, 12, 18, 24, 30, 36, 42 },
     };
 
     // Calls a message on each script; one that returns IEnumerator runs as a coroutine.

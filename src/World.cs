@@ -76,8 +76,8 @@ public class World : MonoBehaviour
             }
         }
         // A question is posed four seconds before its timestamp and answered at it. timeStamps
-        // must be ascending, and reading past its last entry throws.
-        if (timer + 4 > timeStamps[currentIndex] && question == false)
+        // must be ascending; after its last entry no question is posed.
+        if (currentIndex < timeStamps.Length && timer + 4 > timeStamps[currentIndex] && question == false)
         {
             int right = default(int);
             int left = default(int);
@@ -121,7 +121,7 @@ public class World : MonoBehaviour
         }
         // Scoring runs once per index because currentIndex advances straight after, while the
         // feedback coroutine clears question 0.8 s later.
-        if (timer > timeStamps[currentIndex])
+        if (currentIndex < timeStamps.Length && timer > timeStamps[currentIndex])
         {
             if (this.num == answer)
             {

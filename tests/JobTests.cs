@@ -95,6 +95,7 @@ public class JobTests
             Run(1, world.answer.ToString());
         Assert.Single(Regex.Matches(output.ToString(), "Win! Yay!"));
         Assert.Equal(3, Player.level);
+        Assert.Equal("", world.textMeshes[0].text);
     }
 
     [Fact]
