@@ -1,11 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 using Random = UnityEngine.Random;
 
 [Serializable]
@@ -91,7 +86,7 @@ public class World : MonoBehaviour
                 {
                     left = answer - right;
                 }
-                UpdateText(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(left, " + "), right), " =  "));
+                UpdateText(left + " + " + right + " =  ");
             }
             else if (currentIndex < 6)
             {
@@ -102,7 +97,7 @@ public class World : MonoBehaviour
                 {
                     left = answer + right;
                 }
-                UpdateText(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(left, " - "), right), " =  "));
+                UpdateText(left + " - " + right + " =  ");
             }
             else
             {
@@ -114,7 +109,7 @@ public class World : MonoBehaviour
                 {
                     left = answer * right;
                 }
-                UpdateText(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(left, " ÷ "), right), " =  "));
+                UpdateText(left + " ÷ " + right + " =  ");
             }
             num = 0;
             question = true;
