@@ -74,18 +74,15 @@ public class World : MonoBehaviour
         // must be ascending; after its last entry no question is posed.
         if (currentIndex < timeStamps.Length && timer + 4 > timeStamps[currentIndex] && question == false)
         {
-            int right = default(int);
-            int left = default(int);
+            int right;
+            int left;
             if (currentIndex < 2)
             {
                 // Range with ints excludes the top value: answer is 3..9 and right is 1..answer-1,
                 // so left is at least 1.
                 answer = Random.Range(3, 10);
                 right = Random.Range(1, answer);
-                checked
-                {
-                    left = answer - right;
-                }
+                left = answer - right;
                 UpdateText(left + " + " + right + " =  ");
             }
             else if (currentIndex < 6)
@@ -93,10 +90,7 @@ public class World : MonoBehaviour
                 // Builds left - right = answer, e.g. answer 5, right 20 gives "25 - 20 =".
                 answer = Random.Range(2, 10);
                 right = Random.Range(4, 39);
-                checked
-                {
-                    left = answer + right;
-                }
+                left = answer + right;
                 UpdateText(left + " - " + right + " =  ");
             }
             else
@@ -105,10 +99,7 @@ public class World : MonoBehaviour
                 // ÷ 6 =".
                 answer = Random.Range(3, 10);
                 right = Random.Range(4, 12);
-                checked
-                {
-                    left = answer * right;
-                }
+                left = answer * right;
                 UpdateText(left + " ÷ " + right + " =  ");
             }
             num = 0;
@@ -118,7 +109,7 @@ public class World : MonoBehaviour
         // feedback coroutine clears question 0.8 s later.
         if (currentIndex < timeStamps.Length && timer > timeStamps[currentIndex])
         {
-            if (this.num == answer)
+            if (num == answer)
             {
                 StartCoroutine_Auto(Correct());
             }
@@ -126,10 +117,7 @@ public class World : MonoBehaviour
             {
                 StartCoroutine_Auto(Fail());
             }
-            checked
-            {
-                currentIndex++;
-            }
+            currentIndex++;
         }
     }
 
@@ -171,10 +159,7 @@ public class World : MonoBehaviour
     {
         textMeshes[0].renderer.sharedMaterial.color = colours[2];
         audio.PlayOneShot(sfxFail);
-        checked
-        {
-            lives--;
-        }
+        lives--;
         yield return new WaitForSeconds(0.8f);
         UpdateText(string.Empty);
         question = false;
